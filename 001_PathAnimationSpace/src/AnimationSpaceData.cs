@@ -1,0 +1,27 @@
+using Geometry;
+using XnaGeometry;
+using System.Collections.ObjectModel;
+using PathPlanning;
+using FileHelperNamespace;
+using System.Windows.Media.Media3D;
+using WpfWorlds;
+using Geometry.Meshes3D;
+using Worlds;
+
+namespace PathAnimationSpace
+{
+    /// <summary>
+    /// Holds the table of path points with orientation, plus separate value and angular tables of
+    /// the same row type.
+    /// </summary>
+    public class AnimationSpaceData
+    {
+
+        public ObservableCollection<PositionTangentYawPitchRollRow> rows;
+
+        public ObservableCollection<PositionTangentRow1> valueRows;
+
+        public ObservableCollection<PositionTangentRow1> angularRows;
+    }
+
+}

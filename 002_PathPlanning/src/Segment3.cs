@@ -1,0 +1,14 @@
+using XnaGeometry;
+using Geometry;
+using FunctionalMath;
+using Geometry.Spatial;
+
+namespace PathPlanning
+{
+    /// <summary>
+    /// A segment between two 3D nodes, with no members of its own.
+    /// </summary>
+    public class Segment3 : Segment<Vector3>
+    {
+    }
+}
