@@ -2,10 +2,9 @@ using Geometry;
 using XnaGeometry;
 using System.Collections.ObjectModel;
 using PathPlanning;
-using FileHelperNamespace;
+using FileHelper;
 using System.Windows.Media.Media3D;
 using WpfWorlds;
-using Geometry.Meshes3D;
 using Worlds;
 
 namespace PathAnimationSpace

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using PathPlanning;
 using XnaGeometry;
 using System.Windows.Media.Media3D;
-using Geometry.Meshes3D;
 using System.Windows.Media;
 using System.Windows.Controls;
 using System.Windows.Media;

@@ -2,9 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 
-using S = Functional.Sets;
 using M = Functional.Maps;
-using R = Functional.Folds;
 using QuatT = XnaGeometry.Quaternion;
 using XnaGeometry;
 

@@ -1,9 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using S = Functional.Sets;
 using M = Functional.Maps;
-using R = Functional.Folds;
 using XnaGeometry;
 
 namespace PathPlanning {

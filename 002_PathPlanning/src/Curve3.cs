@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using XnaGeometry;
 using Geometry;
-using FunctionalMath;
 using Functional;
 
 namespace PathPlanning

@@ -5,9 +5,7 @@ using XnaGeometry;
 using Logic;
 using Functional;
 
-using S = Functional.Sets;
 using M = Functional.Maps;
-using Fld = Functional.Folds;
 
 namespace PathPlanning {
 	/// <summary>

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
-using S = Functional.Sets;
 using M = Functional.Maps;
-using R = Functional.Folds;
 
 namespace PathPlanning {
 	public class Node<VectorT> {

@@ -1,7 +1,5 @@
 using XnaGeometry;
 using Geometry;
-using FunctionalMath;
-using Geometry.Spatial;
 
 namespace PathPlanning
 {
