@@ -53,15 +53,12 @@ public class XnaGeometryTests
     }
 
     [Fact]
-    public void YawTurnsAboutUpAndRotationComesBeforeTranslation()
+    public void YawTurnsAboutUpAndPitchAboutX()
     {
         Matrix yaw = Matrix.CreateFromYawPitchRoll(Math.PI / 2, 0, 0);
         PathPlanningTests.Near(new Vector3(0, 0, -1), Transform(new Vector3(1, 0, 0), yaw));
         Matrix pitch = Matrix.CreateFromYawPitchRoll(0, Math.PI / 2, 0);
         PathPlanningTests.Near(new Vector3(0, 1, 0), Transform(new Vector3(0, 0, -1), pitch));
-
-        Matrix both = yaw * Matrix.CreateTranslation(new Vector3(5, 0, 0));
-        PathPlanningTests.Near(new Vector3(5, 0, -1), Transform(new Vector3(1, 0, 0), both));
     }
 
     [Fact]

@@ -14,7 +14,7 @@ namespace WpfWorlds
         /// The base constructor runs first, so a null primitive still gets a position but has no
         /// model.
         /// </summary>
-        public PositionedMaterialedWpfPrimitive(Matrix inPosition, Primitive primitive) : base (primitive)
+        public PositionedMaterialedWpfPrimitive(XnaGeometry.Matrix inPosition, Primitive primitive) : base (primitive)
         {
             position = Converters.XnaGeometryMatrixToMatrix(inPosition);
         }
