@@ -18,9 +18,9 @@ namespace PathAnimationSpace
 
         public ObservableCollection<PositionTangentYawPitchRollRow> rows;
 
-        public ObservableCollection<PositionTangentRow1> valueRows;
+        public ObservableCollection<PositionTangentRow1> valueRows = new ObservableCollection<PositionTangentRow1>();
 
-        public ObservableCollection<PositionTangentRow1> angularRows;
+        public ObservableCollection<PositionTangentRow1> angularRows = new ObservableCollection<PositionTangentRow1>();
     }
 
 }

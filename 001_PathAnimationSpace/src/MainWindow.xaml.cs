@@ -50,8 +50,8 @@ namespace PathAnimationSpace
       Closing += MainWindow_Closing;
       // Default bell and rise curves fill the value lists, so Apply can run before either curve
       // window has been opened.
-      Curve1.CreateDefaultBellCurve(ref valueIndependants, ref valueValues);
-      Curve1.CreateDefaultRiseCurve(ref angularValueIndependants, ref angularValueValues);
+      Curve1.CreateDefaultBellCurve(out valueIndependants, out valueValues);
+      Curve1.CreateDefaultRiseCurve(out angularValueIndependants, out angularValueValues);
       fileIO.SetFilters("Path Planner File", "ppf");
     }
     public int totalInterpolatedSegments;
@@ -91,7 +91,7 @@ namespace PathAnimationSpace
 
     private void mainAngularValueWindow_ApplyEvent()
     {
-      mainAngularValueWindow.CalculatePoints(totalInterpolatedSegments, ref angularValueIndependants, ref angularValueValues);
+      mainAngularValueWindow.CalculatePoints(totalInterpolatedSegments, out angularValueIndependants, out angularValueValues);
       Apply();
     }
 
@@ -135,7 +135,7 @@ namespace PathAnimationSpace
     }
     private void mainValueWindow_ApplyEvent()
     {
-      mainValueWindow.CalculatePoints(totalInterpolatedSegments, ref valueIndependants, ref valueValues);
+      mainValueWindow.CalculatePoints(totalInterpolatedSegments, out valueIndependants, out valueValues);
       Apply();
     }
     private void fullCurveOptions_Changed()
