@@ -40,6 +40,30 @@ public class PathPlanningTests
     }
 
     [Fact]
+    public void PlaneAndLineCurvesFromRowsAndValues()
+    {
+        var rows = new List<PositionTangentRow2>
+        {
+            new PositionTangentRow2 { rowType = RowType.Position2, PositionX = 0, PositionY = 0 },
+            new PositionTangentRow2 { rowType = RowType.Position2, PositionX = 1, PositionY = 2 },
+            new PositionTangentRow2 { rowType = RowType.Position2, PositionX = 4, PositionY = 0 },
+        };
+        var curve = new Curve2(rows);
+        var nodes = curve.nodes.Cast<PositionTangentNode<Vector2>>().ToList();
+        // Catmull-Rom in the middle, rest at both ends.
+        Assert.Equal(new[] { 0.0, 2.0, 0.0 }, nodes.Select(n => n.tangent.X));
+        Assert.Equal(new[] { 0.0, 0.0, 0.0 }, nodes.Select(n => n.tangent.Y));
+        Assert.Equal(2, curve.segments.Count);
+
+        var line = new FullCurve1();
+        line.BuildFullCurve(new List<double> { 0, 1, 3 }, new List<double> { 2, 2, 2 }, 1);
+        Assert.Equal(new List<double> { 0, 0.5, 1.5 }, line.times);
+        FullCurve1 rescaled = FullCurve1.ReScaleByTime(line, 3, 2);
+        Assert.Equal(new List<double> { 0, 1, 3 }, rescaled.times);
+        Assert.Equal(new List<double> { 1, 1, 1 }, rescaled.velocities);
+    }
+
+    [Fact]
     public void ValueCurvesRunThroughTheirRows()
     {
         var rows = new List<PositionTangentRow1>

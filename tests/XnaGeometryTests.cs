@@ -74,5 +74,8 @@ public class XnaGeometryTests
         Matrix opposite = MatrixHelper.CreateRotateFromVector1ToVector2(Vector3.Up, new Vector3(0, -2, 0));
         PathPlanningTests.Near(new Vector3(0, -1, 0), Transform(Vector3.Up, opposite));
         Assert.Equal(1, Transform(new Vector3(1, 0, 0), opposite).Length(), 9);
+
+        // A ray of no length, such as a velocity at rest, is drawn unturned.
+        Assert.Equal(Matrix.Identity, MatrixHelper.CreateRotateFromVector1ToVector2(Vector3.Up, new Vector3()));
     }
 }

@@ -80,7 +80,7 @@ namespace XnaGeometry
             double sign = Dot(quaternion1, quaternion2) < 0 ? -1 : 1;
             Quaternion result = Blend(quaternion1, 1 - amount, quaternion2, sign * amount);
             double length = Math.Sqrt(Dot(result, result));
-            return Blend(result, 1 / length, result, 0);
+            return new Quaternion(result.X / length, result.Y / length, result.Z / length, result.W / length);
         }
 
         /// <summary>

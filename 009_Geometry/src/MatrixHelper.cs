@@ -8,13 +8,17 @@ namespace Geometry
         /// <summary>
         /// The shortest rotation that turns the direction of vector1 onto that of vector2: the
         /// identity when they agree, a half turn about an axis square to vector1 when they are
-        /// opposite.
+        /// opposite, and no turn when either has no direction (no length).
         /// </summary>
         public static Matrix CreateRotateFromVector1ToVector2(Vector3 vector1, Vector3 vector2)
         {
             Vector3 from = Vector3.Normalize(vector1);
             Vector3 to = Vector3.Normalize(vector2);
             double cosine = from.X * to.X + from.Y * to.Y + from.Z * to.Z;
+            if (double.IsNaN(cosine))
+            {
+                return Matrix.Identity;
+            }
             Vector3 axis = Cross(from, to);
             if (axis.Length() < 1e-9)
             {
