@@ -404,7 +404,7 @@ namespace PathAnimationSpace
       AnimationSpaceData data = new AnimationSpaceData();
       // The saved data holds the grid's own row list, not a copy.
       data.rows = planningGrid1.rows;
-      // If a curve window was never opened, that part of the data is left unset.
+      // If a curve window was never opened, that part of the data is left empty.
       if (mainValueWindow != null)
       {
         data.valueRows = mainValueWindow.gridValue.rows;

@@ -18,7 +18,7 @@ namespace Primitives
         /// <summary>
         /// Slices round the Y axis of the round shapes, and the sphere's stacks.
         /// </summary>
-        public const int Tessellation = 16;
+        const int Tessellation = 16;
 
         public static GeometricPrimitive Build(PrimitiveDefinition primitiveDefinition)
         {
