@@ -76,4 +76,30 @@ public class PathAnimationSpaceTests
         Assert.Equal(601 + 1, lines.Length);
         Assert.EndsWith(",10," + exported.courseLengths.Last(), lines.Last());
     }
+
+    /// <summary>
+    /// Apply's chain with a velocity curve from the value window whose rows start at 0.2.
+    /// </summary>
+    [Fact]
+    public void ApplyTakesAVelocityCurveWhoseRowsStartAboveZero()
+    {
+        var velocityRows = new List<PositionTangentRow1>
+        {
+            new PositionTangentRow1 { PositionIndependant = 0.2, PositionValue = 1 },
+            new PositionTangentRow1 { PositionIndependant = 0.6, PositionValue = 2 },
+            new PositionTangentRow1 { PositionIndependant = 1.0, PositionValue = 3 },
+        };
+        List<double> valueIndependants, valueValues;
+        Curve1.CalculatePoints(velocityRows, 100, out valueIndependants, out valueValues);
+
+        List<Vector3> interpolated = new Curve3(PositionTangentYawPitchRollRow.PositionTangentRows(Rows())).Interpolate(500, Vector3.Hermite);
+        FullCurve3 fullCurveSpace = new FullCurve3();
+        fullCurveSpace.BuildFullCurve(interpolated, valueIndependants, valueValues, 1);
+        Assert.Equal(1, fullCurveSpace.velocities[0].Length(), 9);
+        Assert.Equal(3, fullCurveSpace.velocities.Last().Length(), 9);
+
+        fullCurveSpace = FullCurve3.ReInterpolateByTime(FullCurve3.ReScaleByTime(fullCurveSpace, 10, 1), .02);
+        var animator = new AnimatePosition3(fullCurveSpace.positions, fullCurveSpace.times);
+        PathPlanningTests.Near(new Vector3(4, 0, -3), animator.GetPosition(11));
+    }
 }

@@ -136,7 +136,39 @@ public class PathPlanningTests
     [Fact]
     public void StepResamplingAlwaysEndsOnTheLastTime()
     {
-        Assert.Equal(new List<double> { 0, 0.25, 0.5, 0.75, 1.05 }, FullCurve<double>.InterpolationsByStep(new List<double> { 0, 1.05 }, 0.25));
+        Assert.Equal(new List<double> { 0, 0.25, 0.5, 0.75, 1.0, 1.05 }, FullCurve<double>.InterpolationsByStep(new List<double> { 0, 1.05 }, 0.25));
+    }
+
+    [Fact]
+    public void SamplesTangentsAndFallingLinesKeepTheirMeasure()
+    {
+        var rows = new List<PositionTangentYawPitchRollRow> { Row(RowType.PositionYawPitchroll, 0, 0, 0), Row(RowType.PositionYawPitchroll, 1, 0, 0), Row(RowType.PositionYawPitchroll, 2, 0, 0) };
+        List<Vector3> samples = new Curve3(PositionTangentYawPitchRollRow.PositionTangentRows(rows)).InterpolateBySubSegment(2, Vector3.Hermite);
+        // Each joint and the end once.
+        Assert.Equal(5, samples.Count);
+        Near(new Vector3(1, 0, 0), samples[2]);
+        Near(new Vector3(2, 0, 0), samples[4]);
+
+        Near(new Vector3(0.6, 0.8, 0), FullCurve<Vector3>.Tangent(new Vector3(1, 1, 0), new Vector3(4, 5, 0), Vector3.Normalize, Vector3.Subtract));
+
+        var falling = new FullCurve1();
+        falling.BuildFullCurve(new List<double> { 0, 10, 5 }, new List<double> { 1, 1, 1 }, 1);
+        Assert.Equal(new List<double> { 0, 10, 15 }, falling.times);
+    }
+
+    [Fact]
+    public void AttitudeRowsGiveNodesAndClonesKeepTheirDimension()
+    {
+        var turning = Row(RowType.PositionTangentYawPitchRoll, 1, 2, 3, 90);
+        turning.TangentX = 1;
+        List<Tuple<Node<Vector3>, Geometry.YawPitchRoll>> nodes = PositionTangentYawPitchRollRow.Nodes(new List<PositionTangentYawPitchRollRow> { Row(RowType.PositionYawPitchroll, 4, 5, 6), turning });
+        Near(new Vector3(4, 5, 6), nodes[0].Item1.Position());
+        var tangentNode = (PositionTangentNode<Vector3>)nodes[1].Item1;
+        Near(new Vector3(1, 0, 0), tangentNode.tangent);
+        Assert.Equal(Math.PI / 2, nodes[1].Item2.yaw, 9);
+
+        var planeNode = new PositionTangentNode<Vector2> { nodeType = NodeType.PositionTangent, dimensionType = DimensionType.Plane };
+        Assert.Equal(DimensionType.Plane, Node<Vector2>.Clone(planeNode).dimensionType);
     }
 
     [Fact]
@@ -191,8 +223,9 @@ public class PathPlanningTests
     public void SegmentSearcherMovesForwardAndClampsOutsideTheNodes()
     {
         var nodes = new List<double> { 0, 1, 2, 4 };
-        Assert.Equal(0, new SegmentSearcher(nodes).GetSegmentIndex(-3));
         var searcher = new SegmentSearcher(nodes);
+        Assert.Equal(0, searcher.GetSegmentIndex(-3));
+        Assert.Equal(0, searcher.GetSegmentIndex(0.5));
         Assert.Equal(0, searcher.GetSegmentIndex(1));
         Assert.Equal(1, searcher.GetSegmentIndex(1.5));
         Assert.Equal(2, searcher.GetSegmentIndex(3));

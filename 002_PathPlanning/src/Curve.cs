@@ -40,6 +40,7 @@ namespace PathPlanning {
 			var returnList = new List<VectorT>();
 			for (var i = 0;i<segments.Count;i++) {
 				var segmentOfPoints = segments[i].Interpolate(totalInterpolatedSubSegments,hermiteInterpolationFunction);
+				segmentOfPoints.RemoveAt(segmentOfPoints.Count-1);
 				returnList.AddRange(segmentOfPoints);
 			}
 			returnList.Add(nodes[nodes.Count-1].Position());

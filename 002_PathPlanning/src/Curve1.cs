@@ -78,7 +78,6 @@ namespace PathPlanning
             double independantLength = inIndependants[inIndependants.Count - 1] - inIndependants[0];
             double courseLengthsLength = courseLengths[courseLengths.Count - 1] - courseLengths[0];
 
-            // scaler assumes courseLengths starts at 0; an offset start shifts every sample.
             double scaler = independantLength / courseLengthsLength;
 
             List<double> newValues = new List<double>();
@@ -93,7 +92,7 @@ namespace PathPlanning
             for (int i = 0; i < courseLengths.Count; i++)
             {
                 // Course lengths must be ascending because the searcher only moves forward.
-                independant = courseLengths[i] * scaler;
+                independant = inIndependants[0] + (courseLengths[i] - courseLengths[0]) * scaler;
 
                 segmentIndex = segmentSearcher.GetSegmentIndex(independant);
                 inSegment = segmentSearcher.segments[segmentIndex];

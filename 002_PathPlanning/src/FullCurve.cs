@@ -58,14 +58,14 @@ namespace PathPlanning {
 		}
 
 		/// <summary>
-		/// Times 0 to 1.05 with step 0.25 give 0, 0.25, 0.5, 0.75 and then 1.05; the limit is
+		/// Times 0 to 1.05 with step 0.25 give 0, 0.25, 0.5, 0.75, 1.0 and then 1.05; the limit is
 		/// always added, so the last gap can be shorter.
 		/// </summary>
 		public static List<double> InterpolationsByStep(List<double> inArray, double step) {
             var start = inArray[0];
             var limit = inArray[inArray.Count - 1];
             var distance = limit - start;
-            var totalValues = Convert.ToInt32(Math.Floor(distance / step));
+            var totalValues = Convert.ToInt32(Math.Ceiling(distance / step));
             var listOfIntegers = Enumerable.Range(0, totalValues).ToList();
             var returnArray = M.Map(listOfIntegers, x => (Convert.ToDouble(x)) * step + start);
             returnArray.Add(limit);
@@ -212,12 +212,11 @@ namespace PathPlanning {
 			return tangents;
 		}
 		/// <summary>
-		/// The result of Normalize is not assigned, so the tangent comes back unnormalized.
-		/// PositionsToTangents normalizes it afterwards.
+		/// The direction from before to after, normalized.
 		/// </summary>
 		public static VectorT Tangent(VectorT before, VectorT after, Func<VectorT,VectorT> Normalize, Func<VectorT,VectorT,VectorT> Subtract) {
 			var tangent = Subtract(after, before);
-			Normalize(tangent);	
+			tangent = Normalize(tangent);	
 			return tangent;
 		}
 	}

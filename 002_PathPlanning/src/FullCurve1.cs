@@ -29,7 +29,7 @@ namespace PathPlanning
         /// </summary>
         static System.Func<double, double> Normalize = a => 1.0;
         static System.Func<double, double, double> Subtract = (a, b) => a - b;
-        static System.Func<double, double> Length = a => a;
+        static System.Func<double, double> Length = a => System.Math.Abs(a);
         static System.Func<double, double, double> Divide = (a, b) => a / b;
 
         /// <summary>

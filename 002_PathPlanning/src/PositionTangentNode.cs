@@ -15,11 +15,11 @@ namespace PathPlanning
 
         public static PositionTangentNode<VectorT> ClonePositionTangentNode(PositionTangentNode<VectorT> inVector)
         {
-            // dimensionType is not set here, so the clone keeps its default.
             return new PositionTangentNode<VectorT>{
                 position = inVector.position,
                 tangent = inVector.tangent,
-                nodeType = inVector.nodeType
+                nodeType = inVector.nodeType,
+                dimensionType = inVector.dimensionType
             };
         }
     }

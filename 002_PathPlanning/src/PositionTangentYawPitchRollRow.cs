@@ -156,13 +156,10 @@ namespace PathPlanning
             return Functional.Maps.Map(rows, (PositionTangentYawPitchRollRow x) => x.GetNode());
         }
 
-        /// <summary>
-        /// Only Position3 and PositionTangent3 give a node here; both yaw-pitch-roll row types give
-        /// null, unlike the base GetNode.
-        /// </summary>
         public Tuple<Node<Vector3>, Geometry.YawPitchRoll> GetNode()
         {
-            if (rowType == RowType.Position3)
+            if (rowType == RowType.Position3 ||
+                rowType == RowType.PositionYawPitchroll)
             {
                 PositionNode<Vector3> posNode = new PositionNode<Vector3>
                 {
@@ -181,7 +178,8 @@ namespace PathPlanning
 
 
             }
-            else if (rowType == RowType.PositionTangent3)
+            else if (rowType == RowType.PositionTangent3 ||
+                    rowType == RowType.PositionTangentYawPitchRoll)
             {
                 var posTanNode = new PositionTangentNode<Vector3>
                 {

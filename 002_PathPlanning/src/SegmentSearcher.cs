@@ -68,14 +68,15 @@ namespace PathPlanning
                     {
                         if (lastUsedSegment >= segments.Count)
                         {
-                            // The cursor is left on the last segment so later queries can still
-                            // resolve.
+                            // The cursor is left on the last segment, or on the first for a value
+                            // below the range, so later queries can still resolve.
                             lastUsedSegment = segments.Count - 1;
                         }
 
                         // Values outside the node range are clamped to the first or last segment.
                         if (inValue < nodes[0])
                         {
+                            lastUsedSegment = 0;
                             segmentIndex = 0;
                             break;
                         }
