@@ -179,12 +179,13 @@ namespace PathAnimationSpace
     }
     public void Apply()
     {
-      // With no rows the viewport is emptied and the method stops; animator, angularAnimator and
-      // fullCurveSpace keep whatever they held before.
+      // With no rows the viewport is emptied and the method stops; animator and angularAnimator
+      // keep whatever they held before, and fullCurveSpace is cleared so the exports ask for a path.
       if (planningGrid1.rows.Count == 0)
       {
         Model3DGroup modelsEmpty = new Model3DGroup();
         wpfControl1.ResetViewport(modelsEmpty);
+        fullCurveSpace = null;
         return;
       }
       // This local value is the one the cones use, not the field of the same name.
@@ -274,9 +275,7 @@ namespace PathAnimationSpace
       // Both value handlers need a selected cell; single-cell selection makes SelectedCells[0] the
       // only one.
       DataGridCellInfo info = planningGrid1.dataGrid.CurrentCell;
-      // DisplayIndex is the column's position on screen, so row.GetValue and SetValue follow
-      // on-screen column order.
-      int              i    = planningGrid1.dataGrid.SelectedCells[0].Column.DisplayIndex;
+      int              i    = planningGrid1.dataGrid.Columns.IndexOf(planningGrid1.dataGrid.SelectedCells[0].Column);
       PositionTangentYawPitchRollRow row  = (PositionTangentYawPitchRollRow)planningGrid1.dataGrid.SelectedCells[0].Item;
 
       double value = row.GetValue(i);
@@ -286,7 +285,7 @@ namespace PathAnimationSpace
     void upDownButtons1_SetValue(double obj)
     {
       DataGridCellInfo info = planningGrid1.dataGrid.CurrentCell;
-      int              i    = planningGrid1.dataGrid.SelectedCells[0].Column.DisplayIndex;
+      int              i    = planningGrid1.dataGrid.Columns.IndexOf(planningGrid1.dataGrid.SelectedCells[0].Column);
       PositionTangentYawPitchRollRow row  = (PositionTangentYawPitchRollRow)planningGrid1.dataGrid.SelectedCells[0].Item;
       row.SetValue(i, obj);
       // Every step of the up/down buttons rebuilds the whole path.
@@ -342,8 +341,7 @@ namespace PathAnimationSpace
 
     private void mnuNew_Click_1(object sender, RoutedEventArgs e)
     {
-      // Only the velocity window is replaced; the angular window and both value lists stay as they
-      // were.
+      // Both curve windows are replaced; the value lists stay as they were.
       GridCommon.ClearRows(planningGrid1.rows);
       if (mainValueWindow != null)
       {
@@ -351,6 +349,12 @@ namespace PathAnimationSpace
       }
       mainValueWindow = new PathValue.MainWindow();
       mainValueWindow.ApplyEvent += mainValueWindow_ApplyEvent;
+      if (mainAngularValueWindow != null)
+      {
+        mainAngularValueWindow.Close();
+      }
+      mainAngularValueWindow = new PathValue.MainWindow();
+      mainAngularValueWindow.ApplyEvent += mainAngularValueWindow_ApplyEvent;
       // With the rows cleared, Apply just empties the viewport.
       Apply();
     }

@@ -142,8 +142,7 @@ namespace PathAnimationSpace
             // primitive's center.
             double mLen = diffL / 3;
 
-            // The offset is added along Up before rotation, not along the segment direction.
-            Vector3 translateVector = tip + (mLen * Vector3.Up); //center position for lathe primitives
+            Vector3 translateVector = tip + (mLen * diff); //center position for lathe primitives
             Matrix transformMatrix = Matrix.CreateTranslation(translateVector);
             Matrix tryThis = rotation * transformMatrix;
 

@@ -146,10 +146,8 @@ namespace PathValue
         {
             DataGridCellInfo info = grid1.dataGrid.CurrentCell;
 
-            // Assumes a cell is selected; with no selection SelectedCells[0] throws. The display
-            // index is passed to the row as its column number, so reordering columns changes which
-            // field is read.
-            int columnIndex = grid1.dataGrid.SelectedCells[0].Column.DisplayIndex;
+            // Assumes a cell is selected; with no selection SelectedCells[0] throws.
+            int columnIndex = grid1.dataGrid.Columns.IndexOf(grid1.dataGrid.SelectedCells[0].Column);
 
             double value = ((PositionTangentRow1)grid1.dataGrid.SelectedCells[0].Item).GetValue(columnIndex);
 
@@ -161,7 +159,7 @@ namespace PathValue
             DataGridCellInfo info = grid1.dataGrid.CurrentCell;
 
             // Same column lookup as the getter, so the written field matches the one just read.
-            int columnIndex = grid1.dataGrid.SelectedCells[0].Column.DisplayIndex;
+            int columnIndex = grid1.dataGrid.Columns.IndexOf(grid1.dataGrid.SelectedCells[0].Column);
 
             ((PositionTangentRow1)grid1.dataGrid.SelectedCells[0].Item).SetValue(columnIndex, obj);
 

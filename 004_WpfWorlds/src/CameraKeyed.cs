@@ -178,8 +178,6 @@ namespace WpfWorlds
                     freePosition.Y -= speed * elapsed;
                 }
 
-                // With W and S both held, S scales the already scaled move, so it adds a second,
-                // much smaller reverse step.
                 Vector3D move = forward;
 
                 if (Keyboard.IsKeyDown(Key.W))
@@ -190,7 +188,7 @@ namespace WpfWorlds
 
                 if (Keyboard.IsKeyDown(Key.S))
                 {
-                    move = move * -speed * elapsed;
+                    move = forward * -speed * elapsed;
                     freePosition = freePosition + move;
                 }
 
