@@ -343,6 +343,16 @@ namespace PathAnimationSpace
     {
       // Both curve windows are replaced; the value lists stay as they were.
       GridCommon.ClearRows(planningGrid1.rows);
+      ReplaceCurveWindows();
+      // With the rows cleared, Apply just empties the viewport.
+      Apply();
+    }
+
+    /// <summary>
+    /// Closes both curve windows and builds fresh ones with their ApplyEvent wired.
+    /// </summary>
+    private void ReplaceCurveWindows()
+    {
       if (mainValueWindow != null)
       {
         mainValueWindow.Close();
@@ -355,8 +365,6 @@ namespace PathAnimationSpace
       }
       mainAngularValueWindow = new PathValue.MainWindow();
       mainAngularValueWindow.ApplyEvent += mainAngularValueWindow_ApplyEvent;
-      // With the rows cleared, Apply just empties the viewport.
-      Apply();
     }
 
     private void mnuOpen_Click_1(object sender, RoutedEventArgs e)
@@ -368,22 +376,11 @@ namespace PathAnimationSpace
         // The loaded rows take the grid's place, and SetBinding links the grid to the new list.
         planningGrid1.rows = data.rows;
         planningGrid1.SetBinding();
-        if (mainValueWindow != null)
-        {
-          mainValueWindow.Close();
-        }
         // Fresh windows are built so the loaded rows can be bound; the value lists used by Apply
         // change only when a window raises ApplyEvent.
-        mainValueWindow = new PathValue.MainWindow();
-        mainValueWindow.ApplyEvent += mainValueWindow_ApplyEvent;
+        ReplaceCurveWindows();
         mainValueWindow.gridValue.rows = data.valueRows;
         mainValueWindow.gridValue.SetBinding();
-        if (mainAngularValueWindow != null)
-        {
-          mainAngularValueWindow.Close();
-        }
-        mainAngularValueWindow = new PathValue.MainWindow();
-        mainAngularValueWindow.ApplyEvent += mainAngularValueWindow_ApplyEvent;
         mainAngularValueWindow.gridValue.rows = data.angularRows;
         mainAngularValueWindow.gridValue.SetBinding();
         Apply();
