@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
+using System.Globalization;
 using System.Linq;
+using System.Threading;
 using PathAnimationSpace;
 using PathPlanning;
 using XnaGeometry;
@@ -75,6 +77,18 @@ public class PathAnimationSpaceTests
         string[] lines = exported.Export().Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries);
         Assert.Equal(601 + 1, lines.Length);
         Assert.EndsWith(",10," + exported.courseLengths.Last(), lines.Last());
+
+        // A culture with a decimal comma writes the same lines.
+        CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+        Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+        try
+        {
+            Assert.Equal(lines, exported.Export().Split(new[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries));
+        }
+        finally
+        {
+            Thread.CurrentThread.CurrentCulture = culture;
+        }
     }
 
     /// <summary>

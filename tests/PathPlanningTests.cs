@@ -154,6 +154,7 @@ public class PathPlanningTests
         var falling = new FullCurve1();
         falling.BuildFullCurve(new List<double> { 0, 10, 5 }, new List<double> { 1, 1, 1 }, 1);
         Assert.Equal(new List<double> { 0, 10, 15 }, falling.times);
+        Assert.Equal(new List<double> { 1, 1, -1 }, falling.velocities);
     }
 
     [Fact]

@@ -25,9 +25,10 @@ namespace PathPlanning
 
         static System.Func<double, double, double> Multiply = (a, b) => a * b;
         /// <summary>
-        /// Every scalar normalizes to 1.0, so one-dimensional tangents carry no sign.
+        /// A scalar normalizes to its sign, -1.0 falling and 1.0 otherwise, so one-dimensional
+        /// tangents point the way the positions run.
         /// </summary>
-        static System.Func<double, double> Normalize = a => 1.0;
+        static System.Func<double, double> Normalize = a => a < 0 ? -1.0 : 1.0;
         static System.Func<double, double, double> Subtract = (a, b) => a - b;
         static System.Func<double, double> Length = a => System.Math.Abs(a);
         static System.Func<double, double, double> Divide = (a, b) => a / b;
@@ -62,7 +63,7 @@ namespace PathPlanning
 
         public static FullCurve1 ReScaleByTime(FullCurve1 inFullCurve, double newTotalTime, double mass)
         {
-            var ret = ReScaleByTime(inFullCurve, newTotalTime, mass, Multiply, Subtract, Normalize, Divide);
+            var ret = ReScaleByTime(inFullCurve, newTotalTime, mass, Multiply, Subtract, Length, Divide);
             return new FullCurve1(ret);
         }
     }

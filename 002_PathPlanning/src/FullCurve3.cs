@@ -1,6 +1,7 @@
 namespace PathPlanning
 {
     using System.Collections.Generic;
+    using System.Globalization;
 
     using XnaGeometry;
 
@@ -66,12 +67,13 @@ namespace PathPlanning
             ret += System.Environment.NewLine;
             for (int i = 0; i < positions.Count; i++)
             {
-                ret += positions[i].X + "," + positions[i].Y + ","+positions[i].Z+",";
-                ret += velocities[i].X + "," + velocities[i].Y + "," + velocities[i].Z + ",";
-                ret += accelerations[i].X + "," + accelerations[i].Y + "," + accelerations[i].Z + ",";
-                ret += forces[i].X + "," + forces[i].Y + "," + forces[i].Z + ",";
-                ret += times[i] + ",";
-                ret += courseLengths[i];
+                // A point is the decimal mark whatever the culture, so commas only divide fields.
+                ret += string.Format(CultureInfo.InvariantCulture, "{0},{1},{2},", positions[i].X, positions[i].Y, positions[i].Z);
+                ret += string.Format(CultureInfo.InvariantCulture, "{0},{1},{2},", velocities[i].X, velocities[i].Y, velocities[i].Z);
+                ret += string.Format(CultureInfo.InvariantCulture, "{0},{1},{2},", accelerations[i].X, accelerations[i].Y, accelerations[i].Z);
+                ret += string.Format(CultureInfo.InvariantCulture, "{0},{1},{2},", forces[i].X, forces[i].Y, forces[i].Z);
+                ret += times[i].ToString(CultureInfo.InvariantCulture) + ",";
+                ret += courseLengths[i].ToString(CultureInfo.InvariantCulture);
                 ret += System.Environment.NewLine;
             }
             return ret;
@@ -87,7 +89,7 @@ namespace PathPlanning
             ret += System.Environment.NewLine;
             for (int i = 0; i < positions.Count; i++)
             {
-                ret += positions[i].X + "," + positions[i].Y + "," + positions[i].Z + "," + times[i];
+                ret += string.Format(CultureInfo.InvariantCulture, "{0},{1},{2},{3}", positions[i].X, positions[i].Y, positions[i].Z, times[i]);
                 ret += System.Environment.NewLine;
             }
             return ret;

@@ -1,5 +1,6 @@
 using Geometry;
 using System;
+using System.Globalization;
 using XnaGeometry;
 using System.Collections.Generic;
 using Functional;
@@ -314,17 +315,17 @@ namespace PathPlanning
 
             for (int i = 0; i < inRows.Count; i++)
             {
-                // Numbers are written with the current culture's formatting; a culture whose
-                // decimal mark is a comma adds extra fields to the line.
-                csv = csv + inRows[i].PositionX + "," +
-                    inRows[i].PositionY + "," +
-                    inRows[i].PositionZ + "," +
-                    inRows[i].TangentX + "," +
-                    inRows[i].TangentY + "," +
-                    inRows[i].TangentZ + "," +
-                    inRows[i].Yaw + "," +
-                    inRows[i].Pitch + "," +
-                    inRows[i].Roll;
+                // Numbers are written with a point as the decimal mark whatever the culture, so the
+                // comma only ever divides fields.
+                csv = csv + inRows[i].PositionX.ToString(CultureInfo.InvariantCulture) + "," +
+                    inRows[i].PositionY.ToString(CultureInfo.InvariantCulture) + "," +
+                    inRows[i].PositionZ.ToString(CultureInfo.InvariantCulture) + "," +
+                    inRows[i].TangentX.ToString(CultureInfo.InvariantCulture) + "," +
+                    inRows[i].TangentY.ToString(CultureInfo.InvariantCulture) + "," +
+                    inRows[i].TangentZ.ToString(CultureInfo.InvariantCulture) + "," +
+                    inRows[i].Yaw.ToString(CultureInfo.InvariantCulture) + "," +
+                    inRows[i].Pitch.ToString(CultureInfo.InvariantCulture) + "," +
+                    inRows[i].Roll.ToString(CultureInfo.InvariantCulture);
                 csv += Environment.NewLine;
             }
 
