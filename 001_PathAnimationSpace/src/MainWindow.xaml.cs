@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
@@ -272,8 +273,13 @@ namespace PathAnimationSpace
 
     double upDownButtons1_GetValue()
     {
-      // Both value handlers need a selected cell; single-cell selection makes SelectedCells[0] the
-      // only one.
+      // Both value handlers need a selected cell of a row; with none, or only a cell of the
+      // new-row placeholder, there is nothing to nudge. Single-cell selection makes
+      // SelectedCells[0] the only one.
+      if (planningGrid1.dataGrid.SelectedCells.Count == 0 || !(planningGrid1.dataGrid.SelectedCells[0].Item is PositionTangentYawPitchRollRow))
+      {
+        return 0;
+      }
       DataGridCellInfo info = planningGrid1.dataGrid.CurrentCell;
       int              i    = planningGrid1.dataGrid.Columns.IndexOf(planningGrid1.dataGrid.SelectedCells[0].Column);
       PositionTangentYawPitchRollRow row  = (PositionTangentYawPitchRollRow)planningGrid1.dataGrid.SelectedCells[0].Item;
@@ -284,6 +290,10 @@ namespace PathAnimationSpace
 
     void upDownButtons1_SetValue(double obj)
     {
+      if (planningGrid1.dataGrid.SelectedCells.Count == 0 || !(planningGrid1.dataGrid.SelectedCells[0].Item is PositionTangentYawPitchRollRow))
+      {
+        return;
+      }
       DataGridCellInfo info = planningGrid1.dataGrid.CurrentCell;
       int              i    = planningGrid1.dataGrid.Columns.IndexOf(planningGrid1.dataGrid.SelectedCells[0].Column);
       PositionTangentYawPitchRollRow row  = (PositionTangentYawPitchRollRow)planningGrid1.dataGrid.SelectedCells[0].Item;
@@ -303,9 +313,10 @@ namespace PathAnimationSpace
       // Rotations and times are paired by index, so both lists must stay the same length.
       for (int i = 0; i < rotations.Count; i++)
       {
-        string row = rotations[i].W.ToString() + "," + rotations[i].X.ToString()
-          + "," + rotations[i].Y.ToString() + "," + rotations[i].Z.ToString()
-          + "," + times[i];
+        // A point is the decimal mark whatever the culture, so commas only divide fields.
+        string row = rotations[i].W.ToString(CultureInfo.InvariantCulture) + "," + rotations[i].X.ToString(CultureInfo.InvariantCulture)
+          + "," + rotations[i].Y.ToString(CultureInfo.InvariantCulture) + "," + rotations[i].Z.ToString(CultureInfo.InvariantCulture)
+          + "," + times[i].ToString(CultureInfo.InvariantCulture);
         rowsAsStrings.Add(row);
       }
       string complete = string.Join(Environment.NewLine, rowsAsStrings.ToArray());
@@ -376,13 +387,22 @@ namespace PathAnimationSpace
         // The loaded rows take the grid's place, and SetBinding links the grid to the new list.
         planningGrid1.rows = data.rows;
         planningGrid1.SetBinding();
-        // Fresh windows are built so the loaded rows can be bound; the value lists used by Apply
-        // change only when a window raises ApplyEvent.
+        // Fresh windows are built so the loaded rows can be bound.
         ReplaceCurveWindows();
         mainValueWindow.gridValue.rows = data.valueRows;
         mainValueWindow.gridValue.SetBinding();
         mainAngularValueWindow.gridValue.rows = data.angularRows;
         mainAngularValueWindow.gridValue.SetBinding();
+        // The loaded curve tables feed the value lists that Apply uses, as each window's Apply
+        // does; like that Apply, an empty table leaves its list as it was.
+        if (data.valueRows.Count > 0)
+        {
+          mainValueWindow.CalculatePoints(totalInterpolatedSegments, out valueIndependants, out valueValues);
+        }
+        if (data.angularRows.Count > 0)
+        {
+          mainAngularValueWindow.CalculatePoints(totalInterpolatedSegments, out angularValueIndependants, out angularValueValues);
+        }
         Apply();
       }
 

@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.Globalization;
 using System.Windows;
 using System.Collections.Generic;
 using FileHelper;
@@ -144,9 +145,13 @@ namespace PathValue
 
         double upDownButtons1_GetValue()
         {
+            // With no selected cell, or only a cell of the new-row placeholder, there is nothing to
+            // nudge.
+            if (grid1.dataGrid.SelectedCells.Count == 0 || !(grid1.dataGrid.SelectedCells[0].Item is PositionTangentRow1))
+                return 0;
+
             DataGridCellInfo info = grid1.dataGrid.CurrentCell;
 
-            // Assumes a cell is selected; with no selection SelectedCells[0] throws.
             int columnIndex = grid1.dataGrid.Columns.IndexOf(grid1.dataGrid.SelectedCells[0].Column);
 
             double value = ((PositionTangentRow1)grid1.dataGrid.SelectedCells[0].Item).GetValue(columnIndex);
@@ -156,6 +161,9 @@ namespace PathValue
 
         void upDownButtons1_SetValue(double obj)
         {
+            if (grid1.dataGrid.SelectedCells.Count == 0 || !(grid1.dataGrid.SelectedCells[0].Item is PositionTangentRow1))
+                return;
+
             DataGridCellInfo info = grid1.dataGrid.CurrentCell;
 
             // Same column lookup as the getter, so the written field matches the one just read.
@@ -189,9 +197,9 @@ namespace PathValue
             string results = "";
             for (int i = 0; i < independants.Count; i++)
             {
-                // Values use the current culture's ToString, so under a comma decimal separator
-                // the number and the field separator can collide.
-                results = results + independants[i].ToString() + "," + values[i].ToString() + Environment.NewLine;
+                // A point is the decimal mark whatever the culture, so the comma only divides the
+                // two fields.
+                results = results + independants[i].ToString(CultureInfo.InvariantCulture) + "," + values[i].ToString(CultureInfo.InvariantCulture) + Environment.NewLine;
             }
 
             var path = FileIO.SaveText(results);
