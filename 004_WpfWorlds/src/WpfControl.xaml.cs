@@ -13,43 +13,8 @@ namespace WpfWorlds
 {
     public partial class WpfControl : UserControl
     {
-        private Action rendering;
         // allow other code to subscribe to event that models get rendered
-        public event Action Rendering
-        {
-            // Lock-free add: combine with the current list and publish it with CompareExchange,
-            // retrying if another thread swapped the field meanwhile, so no subscriber is lost.
-            add
-            {
-                var initialValue = this.rendering;
-                Action initialValueBeforeUpdate;
-
-                // swap in the updated value
-                do
-                {
-                    initialValueBeforeUpdate = initialValue;
-                    var updatedRenderingValue = (Action)Delegate.Combine(initialValueBeforeUpdate, value);
-                    initialValue = System.Threading.Interlocked.CompareExchange(ref this.rendering, updatedRenderingValue, initialValueBeforeUpdate);
-                }
-                while (initialValue != initialValueBeforeUpdate);
-            }
-            // Same retry loop as add, removing instead; removing a handler that is not subscribed
-            // leaves the list unchanged.
-            remove
-            {
-                var initialValue = this.rendering;
-                Action initialValueBeforeUpdate;
-                
-                // swap in the updated value
-                do
-                {
-                    initialValueBeforeUpdate = initialValue;
-                    var updatedRenderingValue = (Action)Delegate.Remove(initialValueBeforeUpdate, value);
-                    initialValue = System.Threading.Interlocked.CompareExchange(ref this.rendering, updatedRenderingValue, initialValueBeforeUpdate);
-                }
-                while (initialValue != initialValueBeforeUpdate);
-            }
-        }
+        public event Action Rendering;
 
 
 
@@ -88,7 +53,7 @@ namespace WpfWorlds
 
             // Subscribers run before the camera update, so changes they make this frame are seen
             // by it.
-            rendering?.Invoke();
+            Rendering?.Invoke();
 
             var timeElapsed = elapsedTime.Elapsed;
 
