@@ -280,7 +280,6 @@ namespace PathAnimationSpace
       {
         return 0;
       }
-      DataGridCellInfo info = planningGrid1.dataGrid.CurrentCell;
       int              i    = planningGrid1.dataGrid.Columns.IndexOf(planningGrid1.dataGrid.SelectedCells[0].Column);
       PositionTangentYawPitchRollRow row  = (PositionTangentYawPitchRollRow)planningGrid1.dataGrid.SelectedCells[0].Item;
 
@@ -294,7 +293,6 @@ namespace PathAnimationSpace
       {
         return;
       }
-      DataGridCellInfo info = planningGrid1.dataGrid.CurrentCell;
       int              i    = planningGrid1.dataGrid.Columns.IndexOf(planningGrid1.dataGrid.SelectedCells[0].Column);
       PositionTangentYawPitchRollRow row  = (PositionTangentYawPitchRollRow)planningGrid1.dataGrid.SelectedCells[0].Item;
       row.SetValue(i, obj);

@@ -32,15 +32,15 @@ namespace PathValue
         {
             InitializeComponent();
 
-            upDownButtons1.SetValue += new Action<double>(upDownButtons1_SetValue);
-            upDownButtons1.GetValue += new Func<double>(upDownButtons1_GetValue);
+            upDownButtons1.SetValue += upDownButtons1_SetValue;
+            upDownButtons1.GetValue += upDownButtons1_GetValue;
 
             grid1.dataGrid.SelectionUnit = DataGridSelectionUnit.Cell;
             grid1.dataGrid.SelectionMode = DataGridSelectionMode.Single;
 
-            grid1.dataGrid.KeyUp += new KeyEventHandler(dataGrid_KeyUp);
+            grid1.dataGrid.KeyUp += dataGrid_KeyUp;
 
-            chartParametersControl.Changed += new Action(chartParametersControl_Changed);
+            chartParametersControl.Changed += chartParametersControl_Changed;
 
             chartControl1.Chart.Legends.Clear();
         }
@@ -150,8 +150,6 @@ namespace PathValue
             if (grid1.dataGrid.SelectedCells.Count == 0 || !(grid1.dataGrid.SelectedCells[0].Item is PositionTangentRow1))
                 return 0;
 
-            DataGridCellInfo info = grid1.dataGrid.CurrentCell;
-
             int columnIndex = grid1.dataGrid.Columns.IndexOf(grid1.dataGrid.SelectedCells[0].Column);
 
             double value = ((PositionTangentRow1)grid1.dataGrid.SelectedCells[0].Item).GetValue(columnIndex);
@@ -163,8 +161,6 @@ namespace PathValue
         {
             if (grid1.dataGrid.SelectedCells.Count == 0 || !(grid1.dataGrid.SelectedCells[0].Item is PositionTangentRow1))
                 return;
-
-            DataGridCellInfo info = grid1.dataGrid.CurrentCell;
 
             // Same column lookup as the getter, so the written field matches the one just read.
             int columnIndex = grid1.dataGrid.Columns.IndexOf(grid1.dataGrid.SelectedCells[0].Column);
