@@ -5,7 +5,6 @@ using XnaGeometry;
 using System.Windows.Media.Media3D;
 using System.Windows.Media;
 using System.Windows.Controls;
-using System.Windows.Media;
 using Worlds;
 using WpfWorlds;
 using PrimitiveDefinitions;
@@ -40,29 +39,29 @@ namespace PathAnimationSpace
         {
             int rayIndex;
 
-            Worlds.Primitive mPrimitive;
+            Worlds.Primitive primitive;
 
-            PositionedMaterialedWpfPrimitives pmf = new PositionedMaterialedWpfPrimitives();
+            PositionedMaterialedWpfPrimitives primitives = new PositionedMaterialedWpfPrimitives();
 
-            Matrix withRay;
+            Matrix transform;
 
             ConeDefinition coneDefinition;
 
             Matrix rotation;
 
-            Matrix prt;
+            Matrix translation;
 
             Vector3 up;
 
             for (rayIndex = 0; rayIndex < rays.Count; rayIndex++)
             {
                 // Read before normalizing below; the length sets the cone height.
-                double mTest = rays[rayIndex].Direction.Length();
+                double height = rays[rayIndex].Direction.Length();
 
-                coneDefinition = new ConeDefinition(mTest, diameter);
-                mPrimitive = new Worlds.Primitive(coneDefinition);
+                coneDefinition = new ConeDefinition(height, diameter);
+                primitive = new Worlds.Primitive(coneDefinition);
 
-                prt = Matrix.CreateTranslation(rays[rayIndex].Position);
+                translation = Matrix.CreateTranslation(rays[rayIndex].Position);
 
                 up = rays[rayIndex].Direction;
                 
@@ -74,13 +73,13 @@ namespace PathAnimationSpace
 
                 // Rotation is applied first, then translation, so the cone turns about its own
                 // origin before it moves to the ray start.
-                withRay = rotation * prt;
+                transform = rotation * translation;
 
-                pmf.wpfPrimitives.Add(new PositionedMaterialedWpfPrimitive(withRay, mPrimitive));
+                primitives.wpfPrimitives.Add(new PositionedMaterialedWpfPrimitive(transform, primitive));
 
             }
 
-            Model3D group = pmf.ModelGroup;
+            Model3D group = primitives.ModelGroup;
             return group;
         }
 
@@ -130,23 +129,23 @@ namespace PathAnimationSpace
             Vector3 tip = segment.node2.Position();
             Vector3 baseCenter = segment.node1.Position();
 
-            Vector3 diff = baseCenter - tip;
-            double diffL = diff.Length();
-            diff.Normalize();
+            Vector3 direction = baseCenter - tip;
+            double length = direction.Length();
+            direction.Normalize();
 
-            ConeDefinition cd = new ConeDefinition(diffL, inDiameter);
+            ConeDefinition coneDefinition = new ConeDefinition(length, inDiameter);
 
-            Matrix rotation = Geometry.MatrixHelper.CreateRotateFromVector1ToVector2(Vector3.Up, diff);
+            Matrix rotation = Geometry.MatrixHelper.CreateRotateFromVector1ToVector2(Vector3.Up, direction);
 
             // A third of the height, for the example above 1, used as the offset to the lathe
             // primitive's center.
-            double mLen = diffL / 3;
+            double offset = length / 3;
 
-            Vector3 translateVector = tip + (mLen * diff); //center position for lathe primitives
-            Matrix transformMatrix = Matrix.CreateTranslation(translateVector);
-            Matrix tryThis = rotation * transformMatrix;
+            Vector3 translateVector = tip + (offset * direction); //center position for lathe primitives
+            Matrix translation = Matrix.CreateTranslation(translateVector);
+            Matrix transform = rotation * translation;
 
-            Tuple<Matrix, ConeDefinition> ret = new Tuple<Matrix, ConeDefinition>(tryThis, cd);
+            Tuple<Matrix, ConeDefinition> ret = new Tuple<Matrix, ConeDefinition>(transform, coneDefinition);
             return ret;
         }
 
