@@ -60,10 +60,9 @@ namespace PathPlanning
         /// </summary>
         public string Export()
         {
-            string ret = "";
             // The header uses ", " between names while data rows use a bare comma. The column
             // count is the same in both.
-            ret = "Positions.X, Positions.Y, Positions.Z, Velocity.X, Velocity.Y, Velocity.Z, Acceleration.X, Acceleration.Y, Acceleration.Z, Force.X, force.Y, Force.Z, time, courseLength";
+            string ret = "Positions.X, Positions.Y, Positions.Z, Velocity.X, Velocity.Y, Velocity.Z, Acceleration.X, Acceleration.Y, Acceleration.Z, Force.X, force.Y, Force.Z, time, courseLength";
             ret += System.Environment.NewLine;
             for (int i = 0; i < positions.Count; i++)
             {
@@ -84,8 +83,7 @@ namespace PathPlanning
         /// </summary>
         public string ExportPositions()
         {
-            string ret = "";
-            ret = "Positions.X, Positions.Y, Positions.Z, time";
+            string ret = "Positions.X, Positions.Y, Positions.Z, time";
             ret += System.Environment.NewLine;
             for (int i = 0; i < positions.Count; i++)
             {

@@ -82,8 +82,8 @@ namespace PathPlanning
         {
             // RowBase.SetCellProperties takes RowBase items, so each row is upcast into a copied
             // list.
-            List<RowBase> temp = Maps.Map((List<PositionTangentRow3>)rows.ToList(), (PositionTangentRow3 x) => (RowBase)x);
-            RowBase.SetCellProperties(temp, dataGrid1);
+            List<RowBase> rowsList = Maps.Map(rows.ToList(), x => (RowBase)x);
+            RowBase.SetCellProperties(rowsList, dataGrid1);
         }
 
         private void btnClearNodes_Click(object sender, RoutedEventArgs e)

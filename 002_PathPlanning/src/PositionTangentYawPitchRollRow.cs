@@ -307,10 +307,8 @@ namespace PathPlanning
         public static void Export(
             List<PositionTangentYawPitchRollRow> inRows)
         {
-            string csv = "";
-
             // The header has nine columns in the same order as the values written for each row.
-            csv = "Positions.X, Positions.Y, Positions.Z, Tangent.X, Tangent.Y, Tangent.Z, Yaw, Pitch, Roll";
+            string csv = "Positions.X, Positions.Y, Positions.Z, Tangent.X, Tangent.Y, Tangent.Z, Yaw, Pitch, Roll";
             csv += Environment.NewLine;
 
             for (int i = 0; i < inRows.Count; i++)
