@@ -20,9 +20,9 @@ namespace WpfWorlds
         {
             instances = new SelectableInstantationSet<Matrix3D,MaterialedWpfPrimitive>();
 
-            for (int instantaterPosition = 0; instantaterPosition < world.primitiveInstances.instantiables.Count; instantaterPosition++)
+            for (int instantiableIndex = 0; instantiableIndex < world.primitiveInstances.instantiables.Count; instantiableIndex++)
             {
-                Primitive primitive = world.primitiveInstances.instantiables[instantaterPosition];
+                Primitive primitive = world.primitiveInstances.instantiables[instantiableIndex];
                 MaterialedWpfPrimitive materialWpfPrimitive = new MaterialedWpfPrimitive(primitive.primitiveDefinition);
                 // The default material from the constructor is replaced by the world's material,
                 // and the model must then be rebuilt.
@@ -31,9 +31,9 @@ namespace WpfWorlds
                 instances.instantiables.Add(materialWpfPrimitive);
             }
 
-            for (int instantaterPosition = 0; instantaterPosition < world.primitiveInstances.instances.Count; instantaterPosition++)
+            for (int instanceIndex = 0; instanceIndex < world.primitiveInstances.instances.Count; instanceIndex++)
             {
-                NamedPositionAttitude namedPositionAttitude = world.primitiveInstances.instances[instantaterPosition].instance;
+                NamedPositionAttitude namedPositionAttitude = world.primitiveInstances.instances[instanceIndex].instance;
                 Matrix matrix = PositionAttitude.PositionAttitudeToMatrix(namedPositionAttitude);
                 Matrix3D matrix3D=Converters.XnaGeometryMatrixToMatrix(matrix);
                 Instance<Matrix3D,MaterialedWpfPrimitive> instance = new Instance<Matrix3D,MaterialedWpfPrimitive>(matrix3D);
@@ -44,7 +44,7 @@ namespace WpfWorlds
     
                 // Instances with the same index share one MaterialedWpfPrimitive, so its single
                 // completePrim appears under several transforms.
-                instance.instantiable = instances.instantiables[indexes[instantaterPosition]];
+                instance.instantiable = instances.instantiables[indexes[instanceIndex]];
 
                 instances.instances.Add(instance);
             }
